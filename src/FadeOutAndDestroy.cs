@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class FadeOutAndDestroy : MonoBehaviour {
+
+    private TextMesh target;
+    Color color;
+    private bool stopFading;
+    private float offset = -1;
+    public float intensity = 1;
+
+	// Use this for initialization
+	void Start () {
+        target = GetComponent<TextMesh>();
+        color = target.color;
+    }
+	
+	// Update is called once per frame
+    void Update() {
+        // stopFading acts as the running flag. Once FadeIN sets it, alpha falls at intensity per
+        // second; at 0 it turns and rises again at the same rate.
+        if(stopFading)
+            color.a += offset * intensity * Time.deltaTime;
+
+        if(color.a < 0)
+        {
+            color.a = 0;
+            offset = 1;
+        }
+        
+        target.color = color;
+    }
+    public void FadeIN()
+    {
+        stopFading = true;
+        color = target.color;
+    }
+}
