@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class AttackAnimationEventReciever : MonoBehaviour {
+	public WeaponCollisionCheck weapon;
+}

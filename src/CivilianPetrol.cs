@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CivilianPetrol : MonoBehaviour {
+	public Transform[] points;
+	public float movementSpeed;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class KidsPositionData : MonoBehaviour {
+	public int prefabID;
+	public bool is_follow_player;
+}

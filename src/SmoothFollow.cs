@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SmoothFollow : MonoBehaviour {
+	public Transform target;
+	public float distance;
+	public float height;
+	public bool isGolfCart;
+}

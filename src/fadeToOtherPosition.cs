@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class fadeToOtherPosition : MonoBehaviour {
+	public GameObject other_point;
+}

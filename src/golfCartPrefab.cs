@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class golfCartPrefab : MonoBehaviour {
+	public GameObject GolfCart;
+	public GameObject EnemyColRef;
+}
