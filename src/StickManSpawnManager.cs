@@ -154,6 +154,18 @@ public class StickManSpawnManager : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Survival guards keep coming: one from enemyPrefabs at the spawner every five seconds, its
+	/// AI switched on.
+	/// </summary>
+	IEnumerator SurvivalSpawning(){
+		while (true) {
+			GameObject enemy = (GameObject)Instantiate (enemyPrefabs [Random.Range (0, enemyPrefabs.Length)], transform.position, transform.rotation);
+			enemy.GetComponent<AIController> ().enabled = true;
+			yield return new WaitForSeconds (5f);
+		}
+	}
+
+	/// <summary>
 	/// Applies level-wide values and places the player, checkpoint and single-instance pickups;
 	/// each optional marker is skipped when the asset leaves it empty.
 	/// </summary>
@@ -365,6 +377,7 @@ public class StickManSpawnManager : MonoBehaviour {
 		setSearchLights ();
 		setLaserFencePositions ();
 		setInvisibleLaserFencePositions ();
+		setFencePosition ();
 		// The mission text is passed through ResolveTextSize with 25 before the HUD shows it.
 		missionstring = Constants.ResolveTextSize (def.levelDescription.ToString(), 25);
 		HUDscript.setMissionDetailText(missionstring);
