@@ -207,9 +207,9 @@ public class Controller3DExample : MonoBehaviour
 			}
 			
 			Vector3 center = _characterController.center;
-			// The computed center is not written back to the CharacterController.
 			center = playerAnim.transform.InverseTransformPoint(characterControllerCenterSource.transform.position);
 			center.y = 1;
+			_characterController.center = center;
 			// Clamps the hero to y >= 0 in world space.
 			if (transform.position.y < 0) {
 				transform.Translate (0, -transform.position.y, 0, Space.World);
