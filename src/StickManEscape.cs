@@ -59,14 +59,15 @@ public class StickManEscape : MonoBehaviour {
     }
 
     /// <summary>
-    /// Polls once a second. On reaching the total it only stops the player animation and then
-    /// exits, so it fires at most once.
+    /// Polls once a second. On reaching the total it stops the player animation, completes the
+    /// level as the escape checkpoint does and then exits, so it fires at most once.
     /// </summary>
     IEnumerator level_complete_on_enemies_killed(){
         while (true) {
 
             if (Constants.enemieskilledinSession >= Constants.totalEnemies) {
                 GetComponent<Controller3DExample> ().StopPlayerAnim ();
+                hud.lvlComplete (true);
                 break;
             }
             yield return new WaitForSeconds (1f);
