@@ -277,7 +277,7 @@ public class PrisonScene {
 		spawner.SelfieDirectionPrefab = Prefab("SelfieDirection", "selfieDirection");
 		spawner.SelfiCollider = Prefab("SelfiCollider", "SelfiCollider");
 		With<BoxCollider>(spawner.SelfiCollider).isTrigger = true;
-		spawner.GolfCart = Prefab("Car");
+		spawner.GolfCart = Prefab("Car", "Car");
 		spawner.PlayerGolfCart = PlayerGolfCart();
 		spawner.CCTVCamera = TriggerPrefab("CCTV", "CCTVLight");
 		spawner.Sniper = TriggerPrefab("Sniper", "SniperLight");
@@ -288,10 +288,10 @@ public class PrisonScene {
 		With<Light>(spawner.LaserFence);
 		spawner.ElectricFence = TriggerPrefab("ElectricFence", "ElectricFence");
 		spawner.InvisibleLaserFence = TriggerPrefab("InvisibleLaser", "InfraRedLight");
-		spawner.SimpleFence = Prefab("Fence");
-		spawner.switchPoint = Prefab("SwitchPoint");
+		spawner.SimpleFence = Prefab("Fence", "Fence");
+		spawner.switchPoint = Prefab("SwitchPoint", "SwitchPoint");
 		With<fadeToOtherPosition>(spawner.switchPoint);
-		spawner.TextMeshOnWall = Prefab("WallText");
+		spawner.TextMeshOnWall = Prefab("WallText", "WallText");
 		With<TextMesh>(spawner.TextMeshOnWall);
 		spawner.Hammer = TriggerPrefab("Hammer", "Hammer");
 		spawner.Wrench = TriggerPrefab("Wrench", "Wrench");
@@ -311,25 +311,25 @@ public class PrisonScene {
 		spawner.Card = TriggerPrefab("LaserCard", "LaserCard");
 
 		// The hurdle prefabs, by prefab id.
-		GameObject spikes = Prefab("RevolvingSpikes");
+		GameObject spikes = Prefab("RevolvingSpikes", "Hurdle");
 		With<rotate_revolving_spikes>(spikes);
 		With<TileMovement>(Obj("Tile", "Tile", spikes));
-		GameObject spikeTiles = Prefab("SpikeTiles");
+		GameObject spikeTiles = Prefab("SpikeTiles", "Hurdle");
 		With<spike_tiles>(Obj("SpikeTile0", "Untagged", spikeTiles));
 		With<spike_tiles>(Obj("SpikeTile1", "Untagged", spikeTiles));
-		GameObject pendulum = Prefab("Pendulum");
+		GameObject pendulum = Prefab("Pendulum", "Hurdle");
 		With<pendulum_oscilation>(pendulum);
-		GameObject dragons = Prefab("DragonHeads");
+		GameObject dragons = Prefab("DragonHeads", "Hurdle");
 		With<dragon_head>(Obj("Dragon0", "Untagged", dragons));
-		GameObject movingTile = Prefab("MovingTile");
+		GameObject movingTile = Prefab("MovingTile", "Hurdle");
 		With<TileMovement>(Obj("Tile", "Tile", movingTile));
-		GameObject pendulums = Prefab("Pendulums");
+		GameObject pendulums = Prefab("Pendulums", "Hurdle");
 		With<pendulum_oscilation>(Obj("Pendulum0", "Untagged", pendulums));
 		With<pendulum_oscilation>(Obj("Pendulum1", "Untagged", pendulums));
-		GameObject dropTile = Prefab("DropTile");
+		GameObject dropTile = Prefab("DropTile", "Hurdle");
 		With<TileMovement>(Obj("Tile", "Tile", dropTile));
 		With<drop_tiles>(dropTile);
-		spawner.hurdlesPrefabs = new[] { spikes, spikeTiles, pendulum, dragons, Prefab("Crate"), movingTile, pendulums, dropTile };
+		spawner.hurdlesPrefabs = new[] { spikes, spikeTiles, pendulum, dragons, Prefab("Crate", "Hurdle"), movingTile, pendulums, dropTile };
 	}
 
 	static GameObject TriggerPrefab (string name, string tag) {
@@ -337,7 +337,7 @@ public class PrisonScene {
 	}
 
 	static GameObject Walker<T> (string name) where T : Behaviour, new() {
-		GameObject go = Prefab(name);
+		GameObject go = Prefab(name, name);
 		With<T>(go).enabled = false;
 		return go;
 	}
