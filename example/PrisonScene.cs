@@ -67,6 +67,10 @@ public class PrisonScene {
 	}
 
 	void BuildScene () {
+		// The spawner's object comes first: Start runs in scene order, and the spawner's Start must set
+		// the level's guard total before the player's kill watcher first compares with it.
+		GameObject spawnManager = Obj("SpawnManager");
+
 		// Cameras: the rig follows the player and holds the main camera and a second camera type.
 		GameObject rig = Obj("CameraRig");
 		Follow follow = With<Follow>(rig);
@@ -244,7 +248,7 @@ public class PrisonScene {
 		Controller3DExample1 display = With<Controller3DExample1>(weaponDisplay);
 		display.weapons = new[] { Obj("Knife", "Untagged", weaponDisplay), Obj("Bat", "Untagged", weaponDisplay), Obj("Gun", "Untagged", weaponDisplay) };
 
-		BuildSpawner();
+		BuildSpawner(spawnManager);
 	}
 
 	static AnimateTweenUsingPositionArray Panel (string name, GameObject parent) {
@@ -259,8 +263,8 @@ public class PrisonScene {
 		return go;
 	}
 
-	void BuildSpawner () {
-		spawner = With<StickManSpawnManager>(Obj("SpawnManager"));
+	void BuildSpawner (GameObject spawnManager) {
+		spawner = With<StickManSpawnManager>(spawnManager);
 		spawner.PLAYER = player;
 		spawner.HUDscript = hud;
 		spawner.escapeCheckPoint = escapeCheckPoint;
