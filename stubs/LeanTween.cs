@@ -1,5 +1,5 @@
-// Stands in for the LeanTween asset: real tweens of local x/y, position and x/y rotation, advanced every frame on scaled
-// time (unscaled with estimated time), with ping-pong loops and an end callback.
+// Stands in for the LeanTween asset: real tweens of local x/y, position and x/y rotation (world angles, as LeanTween's),
+// advanced every frame on scaled time (unscaled with estimated time), with ping-pong loops and an end callback.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,11 +27,11 @@ public class LeanTween : MonoBehaviour {
 	}
 
 	public static LTDescr rotateX (GameObject target, float to, float time) {
-		return Add(target, to, time, t => t.localEulerAngles.x, (t, v) => t.localEulerAngles = new Vector3(v, t.localEulerAngles.y, t.localEulerAngles.z));
+		return Add(target, to, time, t => t.eulerAngles.x, (t, v) => t.eulerAngles = new Vector3(v, t.eulerAngles.y, t.eulerAngles.z));
 	}
 
 	public static LTDescr rotateY (GameObject target, float to, float time) {
-		return Add(target, to, time, t => t.localEulerAngles.y, (t, v) => t.localEulerAngles = new Vector3(t.localEulerAngles.x, v, t.localEulerAngles.z));
+		return Add(target, to, time, t => t.eulerAngles.y, (t, v) => t.eulerAngles = new Vector3(t.eulerAngles.x, v, t.eulerAngles.z));
 	}
 
 	/// <summary>Moves the world position: three tweens of one clock, one an axis.</summary>

@@ -63,8 +63,11 @@ namespace UnityEngine {
 	public class CharacterController : Collider {
 		public Vector3 center;
 
+		/// <summary>Adds the motion to the position; a disabled controller does not move, as in Unity.</summary>
 		public void Move (Vector3 motion) {
-			transform.position += motion;
+			if (enabled) {
+				transform.position += motion;
+			}
 		}
 	}
 

@@ -53,6 +53,9 @@ namespace UnityEngine {
 		public static void Clear () {
 			foreach (GameObject go in GameObject.all) {
 				go.destroyed = true;
+				foreach (Component c in go.components) {
+					c.destroyed = true;
+				}
 			}
 			GameObject.all.Clear();
 			coroutines.Clear();
