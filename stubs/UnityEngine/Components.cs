@@ -29,6 +29,7 @@ namespace UnityEngine {
 
 		public void Play () { isPlaying = true; }
 		public void Stop () { isPlaying = false; }
+		/// <summary>There is no sound: the clip played last is kept in clip.</summary>
 		public void PlayOneShot (AudioClip sound) { isPlaying = true; clip = sound; }
 	}
 
