@@ -14,11 +14,11 @@ namespace UnityEngine {
 		}
 
 		public static Object Instantiate (Object original) {
-			return Clone((GameObject)original, null);
+			return Clone((GameObject)original);
 		}
 
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
-			GameObject clone = Clone((GameObject)original, null);
+			GameObject clone = Clone((GameObject)original);
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
 			return clone;
@@ -28,7 +28,7 @@ namespace UnityEngine {
 		/// Copies the object, its children and components, then points every reference that led
 		/// inside the original at its copy, and wakes the copy as a scene object.
 		/// </summary>
-		static GameObject Clone (GameObject original, Transform parent) {
+		static GameObject Clone (GameObject original) {
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Copy(original, map);
 			foreach (Object o in map.Values) {
@@ -49,7 +49,6 @@ namespace UnityEngine {
 					}
 				}
 			}
-			copy.transform.parent = parent;
 			copy.Activate();
 			return copy;
 		}
