@@ -87,10 +87,10 @@ public class StickManEscape : MonoBehaviour {
 
     void OnTriggerExit(Collider collision){
         if (collision.gameObject.tag.Equals ("Tile")) {			
-            // Clearing the flag lets lava damage apply again, and unparenting stops the tile
-            // carrying the player.
+            // Clearing the flag lets lava damage apply again, and putting the player back under
+            // its root stops the tile carrying the player.
             Constants.StandingOnTiles = false;
-            transform.parent = null;
+            transform.parent = GameObject.FindGameObjectWithTag (Constants.TAG_PLAYER_POSITION).transform;
         }
         if (collision.gameObject.tag.Equals ("LockedDoor")) {			
             player_controller.DoorToUnlock = null;

@@ -113,7 +113,7 @@ public class TriggerTests {
 		scene.tile.transform.position = new Vector3(5, 0, 0);
 		Assert.Equal(5, scene.player.transform.position.x, 3);
 		scene.Touch(scene.tile, "OnTriggerExit");
-		Assert.True(scene.player.transform.parent == null && !Constants.StandingOnTiles);
+		Assert.True(scene.player.transform.parent == scene.playerRoot.transform && !Constants.StandingOnTiles);
 		scene.Touch(scene.Find("LaserFence"));
 		Assert.Equal(9.95f, health.health, 3);
 		Assert.Equal(scene.escape.alarmSound, scene.player.GetComponent<AudioSource>().clip);
@@ -188,6 +188,20 @@ public class TriggerTests {
 		Assert.False(scene.player.GetComponent<NavMeshAgent>().enabled);
 		Scene.Wait(1);
 		Assert.True(scene.player.GetComponent<NavMeshAgent>().enabled);
+	}
+
+	[Fact]
+	public void AfterATileRideTheSearchLightStillJailsThePlayer () {
+		PrisonScene scene = PrisonScene.Build().Start();
+		scene.Touch(scene.tile, "OnTriggerStay");
+		scene.Touch(scene.tile, "OnTriggerExit");
+		scene.Touch(scene.Find("SearchLight"));
+		Scene.Wait(2.1f);
+		scene.jailPos.transform.position = new Vector3(50, 0, 0);
+		scene.player.SendMessage("OnDetailScreenContinue");
+		Scene.Wait(12);
+		Assert.Equal(new Vector3(50, 0, 0), scene.playerRoot.transform.position);
+		Assert.True(scene.bribeButton.activeSelf);
 	}
 
 	[Fact]
