@@ -112,7 +112,7 @@ public class PrisonScene {
 		fadeIn = Hidden("FadeIn", "Untagged", hudObject);
 		GameObject tutorial = Obj("Tutorials", "CameraTutorial", hudObject);
 		tutorialScripts tutorials = With<tutorialScripts>(tutorial);
-		jumpTutorial = Obj("JumpTutorial", "Untagged", tutorial);
+		jumpTutorial = Hidden("JumpTutorial", "Untagged", tutorial);
 		enemyKillTutorial = Hidden("EnemyKillTutorial1", "Untagged", tutorial);
 		tutorials.jumpTutorial = jumpTutorial;
 		tutorials.enemyKillTutorial1 = enemyKillTutorial;

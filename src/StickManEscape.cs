@@ -443,6 +443,7 @@ public class StickManEscape : MonoBehaviour {
     }
 
     void JumpTutorial(){
+        GameObject.FindGameObjectWithTag ("CameraTutorial").GetComponent<tutorialScripts> ().JumpTutorial ();
     }
 
     void ResumeGame(){

@@ -4,6 +4,10 @@ public class tutorialScripts : MonoBehaviour {
 	public GameObject jumpTutorial;
 	public GameObject enemyKillTutorial1;
 
+	public void JumpTutorial () {
+		jumpTutorial.SetActive(true);
+	}
+
 	public void JumpTutorialEnd () {
 		jumpTutorial.SetActive(false);
 	}

@@ -260,7 +260,7 @@ public class ControllerTests {
 	public void ToolsFireTheirTriggersAndFileOnlyInTheDoorColliderWithCutsLeft () {
 		PrisonScene s = Play();
 		Animator a = s.animator;
-		Assert.True(s.jumpTutorial.activeSelf);
+		s.jumpTutorial.SetActive(true);
 		foreach (var (message, trigger) in new[] { ("OnWrench", "Wrench"), ("HitWithRod", "Rod"), ("HitWithHammer", "Hammer"), ("OnJump", "Jump") }) {
 			s.player.SendMessage(message);
 			Assert.True(a.GetBool(trigger));

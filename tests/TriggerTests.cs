@@ -83,7 +83,11 @@ public class TriggerTests {
 		Assert.Equal(1, scene.escape.CurrentHint.currentHintnumber);
 		Assert.False(hint.gameObject.activeSelf);
 		Assert.Equal(RigidbodyConstraints.None, scene.mainDoor.GetComponent<Rigidbody>().constraints);
-		Assert.True(scene.enemyKillTutorial.activeSelf);
+		Assert.True(scene.enemyKillTutorial.activeSelf && !scene.jumpTutorial.activeSelf);
+		Scene.Wait(1);
+		scene.Touch(scene.hints[2].gameObject);
+		Scene.Frame(0.02f);
+		Assert.True(scene.jumpTutorial.activeSelf);
 	}
 
 	[Fact]
