@@ -242,6 +242,8 @@ public class PrisonScene {
 			GameObject hint = Pickup(Obj("Hint" + i, "Hint"));
 			hints[i] = With<HintDesc>(hint);
 		}
+		// Level 1's second hint, the shout, lands here and frees the main door.
+		hints[1].ShoutIconHint = true;
 
 		// The weapon display of the store: three weapons, the equipped one shown.
 		weaponDisplay = Hidden("WeaponDisplay");

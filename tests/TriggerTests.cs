@@ -68,7 +68,6 @@ public class TriggerTests {
 	public void HintAt95GivesFiveLogsItsCheckpointWrapsAndFreesTheDoorAndStartsItsTutorial () {
 		PrisonScene scene = PrisonScene.Build().Start();
 		HintDesc hint = scene.hints[1];
-		hint.ShoutIconHint = true;
 		scene.health.health = 95;
 		var log = new System.IO.StringWriter();
 		System.IO.TextWriter stdout = System.Console.Out;
