@@ -364,7 +364,7 @@ public class PrisonScene {
 		return guard;
 	}
 
-	/// <summary>The player's golf cart: the car with its camera point and seat, the drive point and the guards' collider.</summary>
+	/// <summary>The player's golf cart: the car with its camera point, seat and drive point, and the guards' collider.</summary>
 	static GameObject PlayerGolfCart () {
 		GameObject prefab = Prefab("PlayerGolfCart", "PlayerGolfCart");
 		With<AudioSource>(prefab);
@@ -375,7 +375,7 @@ public class PrisonScene {
 		With<UnitySampleAssets.Vehicles.Car.CarUserControl>(car).enabled = false;
 		Obj("DriveSitting", "DriveSitting", car).transform.localPosition = new Vector3(-0.3f, 0.3f, 0.5f);
 		Obj("GolfCamPosition", "GolfCamPosition", car).transform.localPosition = new Vector3(0, 3, -5);
-		GameObject drivePt = Obj("DrivePoint", "drivePt", prefab);
+		GameObject drivePt = Obj("DrivePoint", "drivePt", car);
 		drivePt.transform.localPosition = new Vector3(-1.5f, 0, 0);
 		cartDrive drive = With<cartDrive>(drivePt);
 		drive.parentObj = car;

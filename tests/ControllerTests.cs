@@ -341,10 +341,12 @@ public class ControllerTests {
 		Scene.Wait(0.5f);
 		Assert.False(cart.GetComponent<AudioSource>().isPlaying);
 		Vector3 destination = agent.destination;
+		car.transform.position += new Vector3(10, 0, 0);
 		s.player.SendMessage("getOutFromCart_E");
 		Assert.False(Constants.is_inCart || car.GetComponent<CarUserControl>().enabled);
 		Assert.Same(s.playerRoot.transform, s.player.transform.parent);
 		Assert.Equal(drivePt.transform.position, s.player.transform.position);
+		Assert.Equal(1.5f, Vector3.Distance(car.transform.position, s.player.transform.position), 3);
 		Assert.Equal(1, s.player.transform.forward.x, 3);
 		Assert.True(solid.enabled);
 		Assert.Equal(RigidbodyConstraints.FreezeAll, body.constraints);
