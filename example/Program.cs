@@ -32,6 +32,12 @@ public static class Program {
 		GameObject hint = scene.Find("Hint");
 		scene.Touch(hint);
 		Console.WriteLine("Hint: " + scene.escape.EquipedText.text.Replace("\n", " / ") + "; health " + scene.health.health);
+		Scene.Wait(1);
+		scene.Touch(scene.hints[2].gameObject);
+		Scene.Frame(0.02f);
+		Console.Write("Jump hint: jump tutorial shown " + scene.jumpTutorial.activeSelf);
+		scene.player.SendMessage("OnJump");
+		Console.WriteLine(", after the jump " + scene.jumpTutorial.activeSelf);
 
 		scene.Touch(scene.Find("InfraRedLight"));
 		Console.WriteLine("Infra-red light after the mission started: health " + scene.health.health);
