@@ -17,14 +17,14 @@ public class FadeOutAndDestroy : MonoBehaviour {
 	// Update is called once per frame
     void Update() {
         // stopFading acts as the running flag. Once FadeIN sets it, alpha falls at intensity per
-        // second; at 0 it turns and rises again at the same rate.
+        // second; at 0 the object is destroyed.
         if(stopFading)
             color.a += offset * intensity * Time.deltaTime;
 
         if(color.a < 0)
         {
             color.a = 0;
-            offset = 1;
+            Destroy (gameObject);
         }
         
         target.color = color;

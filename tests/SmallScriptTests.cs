@@ -50,7 +50,7 @@ public class SmallScriptTests {
 	}
 
 	[Fact]
-	public void FadeOutWaitsForFadeInThenFallsAtIntensityAndTurnsAtZero () {
+	public void FadeOutWaitsForFadeInThenFallsAtIntensityAndIsDestroyedAtZero () {
 		Scene.Clear();
 		var go = new GameObject("Text");
 		TextMesh text = go.AddComponent<TextMesh>();
@@ -61,7 +61,9 @@ public class SmallScriptTests {
 		fade.FadeIN();
 		Scene.Frame(0.25f);
 		Assert.Equal(0.5f, text.color.a, 3);
-		Scene.Frames(3, 0.25f);
-		Assert.Equal(0.5f, text.color.a, 3);
+		Scene.Frame(0.25f);
+		Assert.True(go && text.color.a == 0);
+		Scene.Frame(0.25f);
+		Assert.True(!go && text.color.a == 0);
 	}
 }
