@@ -209,8 +209,8 @@ public class StickManEscape : MonoBehaviour {
             collision.gameObject.SetActive (false);
         }
         // A wrong key shows the same key button as the real one. Only KeyEquipped tells them
-        // apart.
-        if (collision.gameObject.tag.Equals ("WrongKey")) {	
+        // apart; a player who holds the real key leaves a wrong one where it lies.
+        if (collision.gameObject.tag.Equals ("WrongKey") && !Constants.KeyEquipped) {	
             playSound (CollectSound);
             GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             collision.gameObject.SetActive (false);

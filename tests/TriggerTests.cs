@@ -33,11 +33,15 @@ public class TriggerTests {
 			Assert.Equal(effects + 1, GameObject.FindGameObjectsWithTag("Effect").Length);
 			Assert.Equal(tag == "ComputerRoom", item.activeSelf);
 		}
-		Take("Key");
-		Assert.True(Constants.KeyEquipped && scene.keyButton.activeSelf);
-		scene.keyButton.SetActive(false);
+		GameObject wrongKey = scene.Find("WrongKey");
 		Take("WrongKey");
 		Assert.True(!Constants.KeyEquipped && scene.keyButton.activeSelf);
+		scene.keyButton.SetActive(false);
+		Take("Key");
+		Assert.True(Constants.KeyEquipped && scene.keyButton.activeSelf);
+		wrongKey.SetActive(true);
+		scene.Touch(wrongKey);
+		Assert.True(Constants.KeyEquipped && wrongKey.activeSelf);
 		Take("Knife");
 		Assert.True(scene.knife.activeSelf);
 		Take(Constants.TANK3D_TAG_Bat_Prop);
