@@ -473,9 +473,9 @@ public class StickManSpawnManager : MonoBehaviour {
 
 				GameObject LaserObj = (GameObject)Instantiate (InvisibleLaserFence, def.InvisibleLaserPositions [i].position, def.InvisibleLaserPositions [i].rotation);
 				// Invisible lasers always take the marker's scale, but timing is copied only when
-				// the prefab blinks, and the marker must then carry DoneLaserBlinking too.
+				// the prefab blinks and the marker carries DoneLaserBlinking too.
 				LaserObj.transform.localScale = new Vector3 (def.InvisibleLaserPositions [i].localScale.x, def.InvisibleLaserPositions [i].localScale.y, def.InvisibleLaserPositions [i].localScale.z);
-				if (LaserObj.GetComponent<DoneLaserBlinking> () != null) {
+				if (LaserObj.GetComponent<DoneLaserBlinking> () != null && def.InvisibleLaserPositions [i].GetComponent<DoneLaserBlinking> () != null) {
 					LaserObj.GetComponent<DoneLaserBlinking> ().offTime = def.InvisibleLaserPositions [i].GetComponent<DoneLaserBlinking> ().offTime;
 					LaserObj.GetComponent<DoneLaserBlinking> ().onTime = def.InvisibleLaserPositions [i].GetComponent<DoneLaserBlinking> ().onTime;
 				}
@@ -518,10 +518,10 @@ public class StickManSpawnManager : MonoBehaviour {
 				aIController.RaycastSightDistance = def.positions [i].raycastsightdistance;
 				enemy.GetComponent<AIController>().bullet_damage = def.positions[i].damage;
 			}
-			// Only prefab index 0 has its sight cone scaled, and it assumes that prefab carries an
-			// AIController with a lineofsight child; a sight distance of 30 gives an x and y scale
+			// Only prefab index 0 has its sight cone scaled, when it carries an AIController,
+			// which must then have a lineofsight child; a sight distance of 30 gives an x and y scale
 			// of 3, while z keeps the prefab's own value.
-			if (def.positions [i].prefabID == 0) {
+			if (def.positions [i].prefabID == 0 && aIController) {
 		
 				aIController.lineofsight.transform.localScale = new Vector3 (def.positions [i].raycastsightdistance/10f, def.positions [i].raycastsightdistance /10f, aIController.lineofsight.transform.localScale.z);
 			}
@@ -555,9 +555,8 @@ public class StickManSpawnManager : MonoBehaviour {
 					enemy.GetComponent<EnemyPetrol> ().points = petrolPoints;
 				}
 			}
-			// Uses the AIController fetched again just above, without a null check, so every
-			// spawned guard prefab must carry one when this level flag is set.
-			if (def.LevelFailOnPlayerDetection) {
+			// Guards without an AIController have nothing to fail the level on detection.
+			if (def.LevelFailOnPlayerDetection && AIController) {
 				AIController.OnPlayerDetectedLevelFail = true;
 			}
 			enemyObjects.Add(enemy);

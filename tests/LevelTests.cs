@@ -90,10 +90,12 @@ public class LevelTests {
 	public void LevelFlagsTargetTagAndEmptyPatrolsAndAMissingLevel () {
 		string dir = Path.Combine(Path.GetDirectoryName(typeof(StickManSpawnDef).Assembly.Location), "Resources", "LevelDetails_EscapePlan");
 		File.WriteAllText(Path.Combine(dir, "Lvl98.json"), "{ \"Target_Tag\": \"Prisoner\", \"ElectricFenceLevel\": true, \"LevelFailOnPlayerDetection\": true, " +
-			"\"playerPosition\": { \"position\": [1, 0, 1] }, \"positions\": [{ \"prefabID\": 1, \"PetrolPositions\": { \"PetrolPositionsList\": [] } }] }");
+			"\"playerPosition\": { \"position\": [1, 0, 1] }, \"positions\": [{ \"prefabID\": 1, \"PetrolPositions\": { \"PetrolPositionsList\": [] } }, { \"prefabID\": 0 }] }");
 		PrisonScene scene = PrisonScene.Build();
+		UnityEngine.Object.Destroy(scene.spawner.enemyPrefabs[0].GetComponent<AIController>());
 		Constants.Selected_Level = 98;
 		scene.Start();
+		Assert.Equal(2, Guards().Length);
 		AIController guard = Guards()[0].GetComponent<AIController>();
 		Assert.Equal("Prisoner", guard.PrimaryTarget_Tag);
 		Assert.True(guard.OnPlayerDetectedLevelFail);
