@@ -105,19 +105,18 @@ public class Controller3DExample : MonoBehaviour
 		int weaponID = PreferenceManager.getItemEquipped() - 1;
 		if (Constants.retryWithPromoTank && 
 		    Constants.discountedWeaponInfo != null) {
-			weaponID = (int)Constants.discountedWeaponInfo.id - 1;
+			weaponID = Constants.discountedWeaponInfo.id - 1;
 		}
 
 		GetComponent<AttackAnimationEventReciever>().weapon = weapons[0];
 	}
 	
 	/// <summary>
-	/// var indexes weapons directly, so it must be 0..weapons.Length-1. Earlier weapons are not
-	/// deactivated here.
+	/// weaponID indexes weapons directly, so it must be 0..weapons.Length-1. Earlier weapons are
+	/// not deactivated here.
 	/// </summary>
-	public void UpdateWeapon(int var)
+	public void UpdateWeapon(int weaponID)
 	{
-		int weaponID = var;
 		GetComponent<AttackAnimationEventReciever>().weapon = weapons[weaponID];
 		GetComponent<AttackAnimationEventReciever>().weapon.SetIsPlayer(true);
 		weapons[weaponID].gameObject.SetActive(true);
@@ -206,8 +205,7 @@ public class Controller3DExample : MonoBehaviour
 				playerAnim.SetFloat ("Translate", translateVal * 6.0f); // times 6 to convert 0-1 range to 0-6 range
 			}
 			
-			Vector3 center = _characterController.center;
-			center = playerAnim.transform.InverseTransformPoint(characterControllerCenterSource.transform.position);
+			Vector3 center = playerAnim.transform.InverseTransformPoint(characterControllerCenterSource.transform.position);
 			center.y = 1;
 			_characterController.center = center;
 			// Clamps the hero to y >= 0 in world space.
@@ -300,8 +298,7 @@ public class Controller3DExample : MonoBehaviour
 			GameObject handAnim = GameObject.FindGameObjectWithTag("HandAnim");
 			if(handAnim) {
 				handAnim.SetActive(false);
-				ScaleAnimation tempanim;
-				tempanim = handAnim.GetComponentInParent<ScaleAnimation>();
+				ScaleAnimation tempanim = handAnim.GetComponentInParent<ScaleAnimation>();
 				if (tempanim != null) { tempanim.enabled = false; }
 			}
 			gun.SetActive(false);
@@ -495,9 +492,9 @@ public class Controller3DExample : MonoBehaviour
 	/// After 3 s the door's rigidbody is freed. Whichever of the card or key button matches
 	/// Constants.CardEquiped is hidden, and the tagged object must be active or Find returns null.
 	/// </summary>
-	IEnumerator DoorUnlocked(GameObject DoorToUnlocK) {
+	IEnumerator DoorUnlocked(GameObject door) {
 		yield return new WaitForSeconds(3);
-		DoorToUnlocK.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+		door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 		if(Constants.CardEquiped) {
 			GameObject.FindGameObjectWithTag("CardButton_main").SetActive(false);
 		}
@@ -716,22 +713,20 @@ public class Controller3DExample : MonoBehaviour
 		no_of_taps++;
 		
 		if (Constants.AttackEnabled == true) {
-			int attackType = 0;
 			isAttacking = true;
 			UpdateAttackStateMachine();
-			attackType = 5;
-			playerAnim.SetInteger("AttackType", attackType);
+			playerAnim.SetInteger("AttackType", 5);
 			no_of_taps=0;
 		}
 	}
 
-	public void OnStrangleAtackStart() //type to be 6
+	public void OnStrangleAtackStart()
 	{
 		// The strangle needs an enemy in kill range; otherwise the call does nothing.
 		if(playerAnim.gameObject.GetComponentInChildren<KillEnemyRange>().EnemyInKillRange !=null) {
 			isAttacking = true;
 			UpdateAttackStateMachine();
-			playerAnim.SetInteger("AttackType", 6);
+			playerAnim.SetInteger("AttackType", KillEnemyRange.STRANGLED);
 			playerAnim.gameObject.GetComponentInChildren<KillEnemyRange>().KillEnemy(KillEnemyRange.STRANGLED);
 		}
 	}
