@@ -46,7 +46,7 @@ public class StickManEscape : MonoBehaviour {
     public bool level_complete_all_enemies_killed;
     public Controller3DExample player_controller;
     bool firsttime = true;
-    bool FLAG = true;
+    bool canReceiveHint = true;
     bool isAlarmSoundPlaying = false;
 
     /// <summary>
@@ -131,8 +131,7 @@ public class StickManEscape : MonoBehaviour {
         finalroom.text = Constants.finalroom.ToString ();
         Constants.ColorChangedVariable = true;
         playSound (CollectSound);
-        string a = Constants.ResolveTextSize (hint_object.GetComponent<HintDesc> ().desc, 25);
-        EquipedText.text = a;
+        EquipedText.text = Constants.ResolveTextSize (hint_object.GetComponent<HintDesc> ().desc, 25);
         hint_object.GetComponent<HintDesc> ().IsAcTive = false;
         hint_object.SetActive (false);
         // The scene needs an object tagged maindoor1. Freeing all of its constraints lets physics
@@ -153,8 +152,8 @@ public class StickManEscape : MonoBehaviour {
     /// Re-arms hint pickup. Together with the one-second Invoke, this allows at most one hint per
     /// second.
     /// </summary>
-    void Temp(){
-        FLAG = true;
+    void enableHintReceive(){
+        canReceiveHint = true;
     }
     void OnTriggerEnter(Collider collision) {
         bool lastCheckPoint = false;
@@ -184,42 +183,42 @@ public class StickManEscape : MonoBehaviour {
         }
 
         if (collision.gameObject.tag.Equals ("Hint")) {
-            if (FLAG) {
-                FLAG = false;
+            if (canReceiveHint) {
+                canReceiveHint = false;
                 hint_receive (collision.gameObject);
-                Invoke ("Temp", 1);
+                Invoke ("enableHintReceive", 1);
             }
         }
         if (collision.gameObject.tag.Equals ("Key")) {	
             playSound (CollectSound);
             // Pickup effects spawn 0.5 units above the item's position.
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             collision.gameObject.SetActive (false);
             KeyButton.SetActive (true);
             Constants.KeyEquipped = true;
         }
         if (collision.gameObject.tag.Equals ("FirstAid")) {	
             playSound (CollectSound);
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             collision.gameObject.SetActive (false);
         }
         if (collision.gameObject.tag.Equals ("FoodItem")) {	
             playSound (CollectSound);
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             collision.gameObject.SetActive (false);
         }
         // A wrong key shows the same key button as the real one. Only KeyEquipped tells them
         // apart; a player who holds the real key leaves a wrong one where it lies.
         if (collision.gameObject.tag.Equals ("WrongKey") && !Constants.KeyEquipped) {	
             playSound (CollectSound);
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             collision.gameObject.SetActive (false);
             KeyButton.SetActive (true);
             Constants.KeyEquipped = false;
         }
         if (collision.gameObject.tag.Equals (Constants.TANK3D_TAG_Bat_Prop)) {
             playSound (CollectSound);
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             collision.gameObject.SetActive (false);
             // Switching to the bat hides the knife and swaps the attack button for the bat button.
             gameObject.GetComponent<Controller3DExample>().UpdateWeapon(1);
@@ -229,13 +228,13 @@ public class StickManEscape : MonoBehaviour {
         }
         if (collision.gameObject.tag.Equals ("TelePortThing")) {
             playSound (CollectSound);
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             collision.gameObject.SetActive (false);
             StartCoroutine (TeleportFunction ());
         }
         if (collision.gameObject.tag.Equals ("GameComplete")) {
             playSound (CollectSound);
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             collision.gameObject.SetActive (false);
             // Stores escape level 24 before showing completion.
             PreferenceManager.setEscapeLevel(24);
@@ -252,7 +251,7 @@ public class StickManEscape : MonoBehaviour {
         }
         if (collision.gameObject.tag.Equals ("Gun")) {
             playSound (CollectSound);         
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             collision.gameObject.SetActive (false);
             EscapeCheckPoint.SetActive (true);
         }
@@ -337,7 +336,7 @@ public class StickManEscape : MonoBehaviour {
 
         if (collision.gameObject.tag.Equals ("ComputerRoom")) {
             playSound (ComputerOffSound);
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             // Only active CCTV lights are found. Once deactivated, they can no longer raise
             // alarms.
             GameObject[] CCTV_Lights = GameObject.FindGameObjectsWithTag ("CCTVLight");
@@ -347,7 +346,7 @@ public class StickManEscape : MonoBehaviour {
         if (collision.gameObject.tag.Equals ("Uniform")) {
             playSound (CollectSound);
             collision.gameObject.SetActive (false);
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             // The uniform also sets CardEquiped, so laser fences stop hurting. Guards get
             // runThreshold 0 and lose their line-of-sight reference.
             PLayerMesh.material = policemanmat;
@@ -363,7 +362,7 @@ public class StickManEscape : MonoBehaviour {
         }
         if (collision.gameObject.tag.Equals ("LaserCard")) {
             playSound (CollectSound);
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             collision.gameObject.SetActive (false);
             CardButton.SetActive (true);
             Constants.CardEquiped = true;
@@ -372,20 +371,20 @@ public class StickManEscape : MonoBehaviour {
         if (collision.gameObject.tag.Equals ("GasCylinder")) {
             playSound (CollectSound);
             collision.gameObject.SetActive (false);
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             CylinderIcon.SetActive (true);
         }
         if (collision.gameObject.tag.Equals ("TimeBomb")) {
             playSound (CollectSound);
             collision.gameObject.SetActive (false);
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             TimeBombIcon.SetActive (true);
         }
 
         if (collision.gameObject.tag.Equals ("Knife")) {
             playSound (CollectSound);
             collision.gameObject.SetActive (false);
-            GameObject Effect = (GameObject)Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
+            Instantiate (HolyEffect, new Vector3 (collision.transform.position.x, collision.transform.position.y + 0.5f, collision.transform.position.z), Quaternion.identity);
             knife.SetActive (true);
         }
     }
@@ -456,14 +455,13 @@ public class StickManEscape : MonoBehaviour {
     }
 
     /// <summary>
-    /// Sets the run threshold of every active guard, storing the parameter as the threshold
-    /// unchanged.
+    /// Sets the run threshold of every active guard.
     /// </summary>
-    void updateEnemiesThreshould(int damage){
+    void updateEnemiesThreshould(int threshold){
         GameObject[] GOs = GameObject.FindGameObjectsWithTag (Constants.TANK3D_TAG_ENEMY);
         if (GOs != null && GOs.Length > 0) {
             for (int i = 0; i < GOs.Length; i++) {
-                GOs [i].GetComponent<AIController> ().runThreshold = damage;
+                GOs [i].GetComponent<AIController> ().runThreshold = threshold;
             }
         }
     }
