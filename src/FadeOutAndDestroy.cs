@@ -4,7 +4,7 @@ public class FadeOutAndDestroy : MonoBehaviour {
 
     private TextMesh target;
     Color color;
-    private bool stopFading;
+    private bool isFading;
     private float offset = -1;
     public float intensity = 1;
 
@@ -16,9 +16,9 @@ public class FadeOutAndDestroy : MonoBehaviour {
 	
 	// Update is called once per frame
     void Update() {
-        // stopFading acts as the running flag. Once FadeIN sets it, alpha falls at intensity per
-        // second; at 0 the object is destroyed.
-        if(stopFading)
+        // Once FadeIN sets isFading, alpha falls at intensity per second; at 0 the object is
+        // destroyed.
+        if(isFading)
             color.a += offset * intensity * Time.deltaTime;
 
         if(color.a < 0)
@@ -31,7 +31,7 @@ public class FadeOutAndDestroy : MonoBehaviour {
     }
     public void FadeIN()
     {
-        stopFading = true;
+        isFading = true;
         color = target.color;
     }
 }
