@@ -126,9 +126,9 @@ public class StickManSpawnManager : MonoBehaviour {
 
 	void SetFriendPosition () {
 		if (def.friendPosition && friendPrefab) {
-			GameObject wifeObj = (GameObject)Instantiate (friendPrefab);
-			wifeObj.transform.position = def.friendPosition.transform.position;
-			wifeObj.transform.rotation = def.friendPosition.transform.rotation;
+			GameObject friendObj = (GameObject)Instantiate (friendPrefab);
+			friendObj.transform.position = def.friendPosition.transform.position;
+			friendObj.transform.rotation = def.friendPosition.transform.rotation;
 		}
 	}
 
@@ -406,7 +406,7 @@ public class StickManSpawnManager : MonoBehaviour {
 						civilian.GetComponent<CivilianPetrol> ().points = petrolPoints;
 						// Patrolling civilians move at 0.01 when walking and 0.03 when running;
 						// any other movement type leaves speed at zero, so they stand still.
-						float thespeed = 000f;
+						float thespeed = 0f;
 						if (def.civilians [i].type == Civilians_requirements.movement_type.WALK) {
 							thespeed = 0.01f;
 					
@@ -502,8 +502,7 @@ public class StickManSpawnManager : MonoBehaviour {
 			healthController.health = def.positions [i].health;
 			healthController.dropType = def.positions [i].dropType;
 			healthController.dropValue = def.positions [i].dropValue;
-			AIController aIController;
-			aIController = enemy.GetComponent<AIController>();
+			AIController aIController = enemy.GetComponent<AIController>();
 			// An empty Target_Tag keeps each guard's own PrimaryTarget_Tag; only a non-empty tag
 			// overrides it.
 			if (def.Target_Tag != string.Empty && aIController) {
@@ -537,9 +536,8 @@ public class StickManSpawnManager : MonoBehaviour {
 			}
 			// Activation delay is written here at spawn and again when enemies are switched on, so
 			// both places take it from the same def.positions entry.
-			AIController AIController = enemy.GetComponent<AIController> ();
-			if (AIController) {
-				AIController.ActivateAfter = def.positions [i].ActivateAfter;
+			if (aIController) {
+				aIController.ActivateAfter = def.positions [i].ActivateAfter;
 			}
 			// Standing-angry guards start with the animator's IsAngry flag on; other position
 			// types keep the animator default.
@@ -556,8 +554,8 @@ public class StickManSpawnManager : MonoBehaviour {
 				}
 			}
 			// Guards without an AIController have nothing to fail the level on detection.
-			if (def.LevelFailOnPlayerDetection && AIController) {
-				AIController.OnPlayerDetectedLevelFail = true;
+			if (def.LevelFailOnPlayerDetection && aIController) {
+				aIController.OnPlayerDetectedLevelFail = true;
 			}
 			enemyObjects.Add(enemy);
 		}
@@ -582,10 +580,10 @@ public class StickManSpawnManager : MonoBehaviour {
 	void spawnFirstLady(){
 		
 		if (def.FirstLady!=null && firstLdayPrefab != null){
-			GameObject President = (GameObject)Instantiate (firstLdayPrefab);
-			President.transform.position = def.FirstLady.transform.position;
-			President.transform.rotation = def.FirstLady.transform.rotation;
-			President.GetComponent<UnityEngine.NavMeshAgent>().enabled = true;
+			GameObject FirstLady = (GameObject)Instantiate (firstLdayPrefab);
+			FirstLady.transform.position = def.FirstLady.transform.position;
+			FirstLady.transform.rotation = def.FirstLady.transform.rotation;
+			FirstLady.GetComponent<UnityEngine.NavMeshAgent>().enabled = true;
 		}
 
 	}
